@@ -89,12 +89,10 @@ public class CarController : MonoBehaviour
                 Debug.Log("here");
                 transform.GetComponent<RotationCarController>().enabled = false;
                 transform.GetComponent<AccelerometerInput>().enabled = true;
-
-
-                // Set only on that switch, so if the accelerometer is already enabled at start
-                // multiple stays 0 and steering does nothing.
-                multiple = extraMultiple;
             }
+
+            // Set on every frame, also for a car whose button steering starts disabled.
+            multiple = extraMultiple;
         }
         if (PlayerPrefs.GetInt("tilt") == 0)
         {
@@ -201,8 +199,8 @@ public class CarController : MonoBehaviour
         {
             foreach (Transform t in ExtraRearWheels)
             {
-                // Extra rear wheels copy collider 1's rpm.
-                t.Rotate((GetCollider(1).rpm * 6) * Time.deltaTime, 0, 0);
+                // Extra rear wheels copy rear collider 2's rpm.
+                t.Rotate((GetCollider(2).rpm * 6) * Time.deltaTime, 0, 0);
             }
         }
     }
