@@ -116,11 +116,10 @@ namespace UnityEngine
         public float volume = 1, pitch = 1;
         public bool loop;
         public AudioRolloffMode rolloffMode;
-        public bool isPlaying { get; private set; }
 
-        public void PlayDelayed(float delay) => isPlaying = clip != null;
+        public void PlayDelayed(float delay) { }
         public void PlayOneShot(AudioClip clip) { }
-        public void Stop() => isPlaying = false;
+        public void Stop() { }
     }
 
     public class ParticleEmitter : Component
