@@ -15,12 +15,13 @@ public static class Program
         {
             var car = level.cars[i].GetComponent<CarController>();
             var wheel = car.wheels[0].GetComponent<WheelCollider>();
+            var steering = level.cars[i].GetComponent<RotationCarController>();
             car.raceDown();
-            level.cars[i].GetComponent<RotationCarController>().rightDown();
+            steering.rightDown();
             Level.Run(1);
             Debug.Log($"{car.name} gas and right: motorTorque {wheel.motorTorque:F1}, steerAngle {wheel.steerAngle:F1}");
             car.raceUp();
-            level.cars[i].GetComponent<RotationCarController>().rightUp();
+            steering.rightUp();
 
             level.ramp.SendMessage("OnTriggerEnter", level.bodies[i]);
             Debug.Log($"{car.name} reaches the ramp: parked at {car.transform.localPosition} on {car.transform.parent.name}");
