@@ -15,11 +15,12 @@ public static class Program
         {
             var car = level.cars[i].GetComponent<CarController>();
             var wheel = car.wheels[0].GetComponent<WheelCollider>();
+            var rear = car.wheels[2].GetComponent<WheelCollider>();
             var steering = level.cars[i].GetComponent<RotationCarController>();
             car.raceDown();
             steering.rightDown();
             Level.Run(1);
-            Debug.Log($"{car.name} gas and right: motorTorque {wheel.motorTorque:F1}, steerAngle {wheel.steerAngle:F1}");
+            Debug.Log($"{car.name} gas and right: motorTorque {rear.motorTorque:F1}, steerAngle {wheel.steerAngle:F1}");
             car.raceUp();
             steering.rightUp();
 
@@ -32,7 +33,7 @@ public static class Program
         var truck = level.truck.GetComponent<CarController>();
         truck.raceDown();
         Level.Run(1);
-        Debug.Log($"ArmyTruck gas: motorTorque {truck.wheels[0].GetComponent<WheelCollider>().motorTorque:F1}, {Controlled(level)} has control, the camera follows {Follow()}");
+        Debug.Log($"ArmyTruck gas: motorTorque {truck.wheels[2].GetComponent<WheelCollider>().motorTorque:F1}, {Controlled(level)} has control, the camera follows {Follow()}");
     }
 
     static string Controlled(Level level)

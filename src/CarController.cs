@@ -162,8 +162,9 @@ public class CarController : MonoBehaviour
             GetCollider(2).brakeTorque = brake;
             GetCollider(3).brakeTorque = brake;
 
-            // Only the rear wheels lose drive while braking; the front motorTorque keeps its last
-            // value.
+            // All wheels lose drive while braking.
+            GetCollider(0).motorTorque = 0;
+            GetCollider(1).motorTorque = 0;
             GetCollider(2).motorTorque = 0;
             GetCollider(3).motorTorque = 0;
         }
@@ -173,8 +174,8 @@ public class CarController : MonoBehaviour
             GetCollider(1).brakeTorque = 0;
             GetCollider(2).brakeTorque = 0;
             GetCollider(3).brakeTorque = 0;
-            GetCollider(0).motorTorque = power;
-            GetCollider(1).motorTorque = power;
+            GetCollider(0).motorTorque = 0;
+            GetCollider(1).motorTorque = 0;
             GetCollider(2).motorTorque = power;
             GetCollider(3).motorTorque = power;
 

@@ -20,9 +20,8 @@ public class Drowned : MonoBehaviour {
         // Stopping the follow camera keeps the view where the object went in rather than tracking
         // it down.
         GameObject.Find("Main Camera").GetComponent<SmoothFollow>().enabled = false;
-        // Places the object 8 units below this trigger, using its own local frame, whatever object
-        // entered.
-        other.transform.localPosition = new Vector3(transform.localPosition.x, transform.localPosition.y -8f, transform.localPosition.z);
+        // Places the object 8 units below this trigger in world space, whatever object entered.
+        other.transform.position = new Vector3(transform.position.x, transform.position.y -8f, transform.position.z);
         // The delay lets the player see the sinking before the game over screen.
         Invoke("sendMessageNow", 2f);
 

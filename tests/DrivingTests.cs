@@ -18,6 +18,7 @@ public class DrivingTests
     [Fact]
     public void GasGearAndBrakeDriveTheWheels()
     {
+        PlayerPrefs.SetInt("fourwheeldrive", 1);
         var (_, car, wheels) = StartLevel(0);
         Assert.Equal("carSound", car.carIdle_audio.clip.name);
         car.raceDown();
@@ -42,6 +43,14 @@ public class DrivingTests
         Assert.All(wheels, w => Assert.Equal(0, w.motorTorque + w.brakeTorque));
         Assert.Equal(1f, car.carIdle_audio.pitch);
         Assert.True(car.normalSmoke.emit && !car.heavySmoke.emit);
+
+        // Without four-wheel drive only the rear wheels drive.
+        PlayerPrefs.SetInt("fourwheeldrive", 0);
+        (_, car, wheels) = StartLevel(0);
+        car.raceDown();
+        Engine.Frame(0.05f);
+        Assert.Equal(0f, wheels[0].motorTorque + wheels[1].motorTorque);
+        Assert.All(wheels.Skip(2), w => Assert.Equal(18f, w.motorTorque, 3));
     }
 
     [Fact]
