@@ -6,9 +6,7 @@ using UnityEngine;
 public class AccelerometerInput : MonoBehaviour {
 
     public float excloValue;
-    Vector3 temp;
-
-    float smoothspeed;
+    float smoothTilt;
     CarController car;
 
 
@@ -22,13 +20,11 @@ public class AccelerometerInput : MonoBehaviour {
     {
         if (Application.platform == RuntimePlatform.Android)
         {
-            temp = Input.acceleration;
-
             // Eases toward the raw tilt at about three times per second so a jolt of the phone
             // does not snap the wheels.
-            smoothspeed = Mathf.Lerp(smoothspeed, temp.x, Time.deltaTime * 3f);
+            smoothTilt = Mathf.Lerp(smoothTilt, Input.acceleration.x, Time.deltaTime * 3f);
 
-            car.steer = smoothspeed;
+            car.steer = smoothTilt;
         }
     }
 }
