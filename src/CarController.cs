@@ -59,7 +59,7 @@ public class CarController : MonoBehaviour
         apply_brakes = false;
 
         // Four-wheel drive is stored as an int flag; any value other than 1 means off.
-        isFourWheelDrive = (PlayerPrefs.GetInt("fourwheeldrive") == 1 ? true : false);
+        isFourWheelDrive = PlayerPrefs.GetInt("fourwheeldrive") == 1;
         sound_carIdle = (AudioClip)Resources.Load("Sounds/carSound", typeof(AudioClip));
 
         carIdle_audio = transform.gameObject.AddComponent<AudioSource>();
